@@ -2,28 +2,13 @@
  * Wraps one account's worker and template forms as a host plugin, giving the host a per-account
  * name, the template window, and commands that the worker form carries out.
  */
-using Mapster;
 using Microsoft.CSharp.RuntimeBinder;
 using System;
 using System.Collections.Concurrent;
 using System.Runtime.CompilerServices;
 using System.Security.Cryptography;
 using System.Threading.Tasks;
-using Newtonsoft.Json;
 using Obsalin;
-using Obsalin.ProgramHelper;
-using Obsalin.Result;
-using Obsalin.TwoCap;
-using Obsalin.Browser;
-using Obsalin.CaptchaStrategy;
-using Serenity;
-using SunnyUI;
-using SunnyUI.Logging;
-using WebView2.DevTools.Dom;
-using WebView2.DevTools.Dom.Cookies;
-using WebView2.DevTools.Dom.WebView2DOM;
-using Microsoft.Web.WebView2.Core;
-using Z.ExtensionMethods;
 using AngleSharp;
 
 namespace Obsalin

@@ -1,6 +1,4 @@
-using Mapster;
 using Obsalin;
-using Serenity;
 using Sunny.UI;
 using System;
 using System.Collections.Generic;
@@ -170,7 +168,7 @@ namespace Obsalin
             IsSaveOnlyHasPhone.Text = ct.IsSaveOnlyHasPhone;
 
             LblInterval.Text = ct.Interval;
-            LblIntervalList.Text = ct.GetDetail;
+            LblIntervalList.Text = ct.GetList;
             LblIntervalNextPage.Text = ct.NextPage;
             LblIntervalDetail.Text = ct.GetDetail;
 

@@ -1,0 +1,8 @@
+/*
+ * What an OlxUser holds; nothing reads a member of it.
+ */
+namespace Obsalin;
+
+public class OlxUserData
+{
+}

@@ -1,5 +1,5 @@
 /*
- * The plug-in's jobs through AppPlugin and its forms' own controls, as the host joins them.
+ * The plug-in's jobs through AppPlugin and its forms' own controls, against the stand-in site.
  */
 using Obsalin;
 using System;
@@ -15,10 +15,24 @@ using Xunit;
 
 public class PluginTests
 {
+    static readonly string Site = StartSite();
+
+    static string StartSite()
+    {
+        var free = new TcpListener(IPAddress.Loopback, 0);
+        free.Start();
+        var port = ((IPEndPoint)free.LocalEndpoint).Port;
+        free.Stop();
+        new Thread(() => Program.Main(new[] { port.ToString() })) { IsBackground = true }.Start();
+        Thread.Sleep(1000);
+        return "http://127.0.0.1:" + port;
+    }
+
     static AppPlugin NewPlugin(int id = 1)
     {
         var plugin = new AppPlugin(new Account { Id = id, Code = "kg", Name = "test" }, null);
         var cfg = plugin.FrmPlugin.Session.Cfg;
+        cfg.Url = Site;
         cfg.IntervalListMin = cfg.IntervalListMax = cfg.IntervalNextPageMin = cfg.IntervalNextPageMax = 0;
         cfg.IntervalDetailMin = cfg.IntervalDetailMax = 0;
         return plugin;
@@ -37,6 +51,55 @@ public class PluginTests
             Thread.Sleep(100);
         }
         Assert.True(done());
+    }
+
+    static void Run(AppPlugin plugin)
+    {
+        plugin.Start();
+        WaitFor(() => !plugin.FrmPlugin.Session.IsProcessing);
+    }
+
+    [Fact]
+    public void StartCollectsWhatTheSettingsLetThroughAndCountsUpdates()
+    {
+        var plugin = NewPlugin();
+        var session = plugin.FrmPlugin.Session;
+        session.SearchKeyword = "iphone";
+        session.Category = "phones";
+        session.Cfg.PhoneFormat = "ф0ж 555123456";
+        session.Cfg.FilterUrls = "/ad/5||";
+        session.Cfg.IsSaveOnlyHasPhone = true;
+        Run(plugin);
+        Assert.Equal(new[] { "6 0555222333", "2 0700111222", "1 0555123456" }, session.Results.Select(l => l.Id + " " + l.Phone));
+        Assert.Equal((3, 0, 2), (session.JmlInsert, session.JmlUpdate, session.JmlIgnored));
+
+        session.Cfg.FilterPhoneInitial = "555";
+        Run(plugin);
+        Assert.Equal((3, 2, 5), (session.JmlInsert, session.JmlUpdate, session.JmlIgnored));
+        plugin.ResetCount();
+        Assert.Equal((0, 0, 0), (session.JmlInsert, session.JmlUpdate, session.JmlIgnored));
+    }
+
+    [Fact]
+    public void StopEndsARunningCollection()
+    {
+        var plugin = NewPlugin();
+        var session = plugin.FrmPlugin.Session;
+        session.Cfg.IntervalListMin = session.Cfg.IntervalListMax = 60;
+        plugin.Start();
+        WaitFor(() => session.Targets.Count > 0);
+        plugin.Stop();
+        WaitFor(() => !session.IsProcessing);
+        Assert.Empty(session.Results);
+    }
+
+    [Fact]
+    public void ASiteThatDoesNotAnswerEndsTheRunWithALog()
+    {
+        var plugin = NewPlugin();
+        plugin.FrmPlugin.Session.Cfg.Url = "http://127.0.0.1:1";
+        Run(plugin);
+        Assert.Contains(plugin.FrmPlugin.Session.Logs, l => l.Text.StartsWith("http://127.0.0.1:1/search"));
     }
 
     [Fact]

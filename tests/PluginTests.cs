@@ -60,6 +60,14 @@ public class PluginTests
     }
 
     [Fact]
+    public void NameJoinsCodeAndIdAroundOneSeparator()
+    {
+        string first = NewPlugin(7).Name(), second = NewPlugin(8).Name();
+        Assert.Matches("^kg.7$", first);
+        Assert.Equal(first.Substring(0, 3) + "8", second);
+    }
+
+    [Fact]
     public void StartCollectsWhatTheSettingsLetThroughAndCountsUpdates()
     {
         var plugin = NewPlugin();
@@ -100,6 +108,23 @@ public class PluginTests
         plugin.FrmPlugin.Session.Cfg.Url = "http://127.0.0.1:1";
         Run(plugin);
         Assert.Contains(plugin.FrmPlugin.Session.Logs, l => l.Text.StartsWith("http://127.0.0.1:1/search"));
+    }
+
+    [Fact]
+    public void TemplateWindowWritesItsInputsToTheSessionAndShowsIt()
+    {
+        var plugin = NewPlugin();
+        var session = plugin.FrmPlugin.Session;
+        var form = plugin.PluginForm();
+        form.Show();
+        Get<TextBox>(form, "SearchKeyword").Text = "iphone";
+        Get<TextBox>(form, "Category").Text = "phones";
+        Get<TextBox>(form, "TargetLimit").Text = "1";
+        Assert.Equal(("iphone", "phones", 1), (session.SearchKeyword, session.Category, session.TargetLimit));
+        Run(plugin);
+        WaitFor(() => Get<DataGridView>(form, "Grid").Rows.Count == 1);
+        Assert.Equal(string.Format(CT.Current.Counts, 1, 0, 0), Get<Label>(form, "LblCounts").Text);
+        Assert.Equal("Done", Get<Label>(form, "LblLog").Text);
     }
 
     [Fact]

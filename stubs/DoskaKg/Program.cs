@@ -1,6 +1,6 @@
 /*
  * Stands in for the doska.kg site: serves list pages and ad pages, in the markup that the worker
- * reads, from a file of ads (id|category|title|phone, "none" for no phone).
+ * reads, from a file of ads (id|category|title|phone, "none" for no phone; "#" starts a comment line).
  * Usage: DoskaKg.exe PORT [ADS_FILE]
  */
 using System;
@@ -16,7 +16,7 @@ public static class Program
     public static void Main(string[] args)
     {
         var file = args.Length > 1 ? args[1] : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ads.txt");
-        var ads = File.ReadAllLines(file).Where(l => l.Trim() != "").Select(l => l.Split('|')).ToList();
+        var ads = File.ReadAllLines(file).Where(l => l.Trim() != "" && !l.StartsWith("#")).Select(l => l.Split('|')).ToList();
         var listener = new HttpListener();
         listener.Prefixes.Add("http://127.0.0.1:" + args[0] + "/");
         listener.Start();

@@ -56,7 +56,7 @@ namespace Obsalin
             FilterPhoneInitialInfo = App.Place(TabFilters, new UILabel(), 10, 80, 520);
             IsSaveOnlyHasPhone = App.Place(TabFilters, new UICheckBox(), 10, 115, 300);
 
-            Load += FrmInstagramSetting_Load;
+            Load += FrmAutoDoskaKgSetting_Load;
             PhoneFormat.SelectedIndexChanged += PhoneFormat_SelectedIndexChanged;
             FilterPhoneInitial.TextChanged += FilterPhoneInitial_TextChanged;
             IsSaveOnlyHasPhone.CheckedChanged += IsSaveOnlyHasPhone_CheckedChanged;

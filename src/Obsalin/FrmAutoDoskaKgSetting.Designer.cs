@@ -30,17 +30,17 @@ namespace Obsalin
             LblInterval = App.Place(TabOptions, new UILabel(), 20, 135, 200);
             LblIntervalList = App.Place(TabOptions, new UILabel(), 20, 165, 150);
             IntervalListMin = App.Place(TabOptions, new UITextBox(), 180, 165, 50);
-            uiLabel11 = App.Place(TabOptions, new UILabel { Text = "-" }, 235, 165, 15);
+            LblDash1 = App.Place(TabOptions, new UILabel { Text = "-" }, 235, 165, 15);
             IntervalListMax = App.Place(TabOptions, new UITextBox(), 255, 165, 50);
             LblSecond1 = App.Place(TabOptions, new UILabel(), 315, 165, 100);
             LblIntervalNextPage = App.Place(TabOptions, new UILabel(), 20, 195, 150);
             IntervalNextPageMin = App.Place(TabOptions, new UITextBox(), 180, 195, 50);
-            uiLabel7 = App.Place(TabOptions, new UILabel { Text = "-" }, 235, 195, 15);
+            LblDash2 = App.Place(TabOptions, new UILabel { Text = "-" }, 235, 195, 15);
             IntervalNextPageMax = App.Place(TabOptions, new UITextBox(), 255, 195, 50);
             LblSecond2 = App.Place(TabOptions, new UILabel(), 315, 195, 100);
             LblIntervalDetail = App.Place(TabOptions, new UILabel(), 20, 225, 150);
             IntervalDetailMin = App.Place(TabOptions, new UITextBox(), 180, 225, 50);
-            uiLabel1 = App.Place(TabOptions, new UILabel { Text = "-" }, 235, 225, 15);
+            LblDash3 = App.Place(TabOptions, new UILabel { Text = "-" }, 235, 225, 15);
             IntervalDetailMax = App.Place(TabOptions, new UITextBox(), 255, 225, 50);
             LblSecond3 = App.Place(TabOptions, new UILabel(), 315, 225, 100);
 

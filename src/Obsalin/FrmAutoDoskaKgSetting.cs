@@ -195,8 +195,7 @@ namespace Obsalin
                 Session.Cfg.FilterPhoneInitial = FilterPhoneInitial.Text;
                 if (!String.IsNullOrEmpty(PhoneFormat.Text) && !String.IsNullOrEmpty(FilterPhoneInitial.Text))
                 {
-                    var format = String.Copy(PhoneFormat.Text);
-                    string after = format.GetBetween("ф", "ж");
+                    string after = PhoneFormat.Text.GetBetween("ф", "ж");
                     if (!string.IsNullOrEmpty(FilterPhoneInitial.Text))
                     {
                         var sInits = FilterPhoneInitial.Text.Split(new string[] { "|" }, StringSplitOptions.None);
@@ -209,9 +208,9 @@ namespace Obsalin
             }
             catch (Exception ex)
             {
-                App.Debug("" + ex.Message, "LRQBOFBDQA");
+                App.Debug(ex.Message, "ERROR");
             }
-            FilterPhoneInitialInfo.Text = s + "||" + Sunny.UI.BaseConfig<CT>.Current.PhoneInitial;
+            FilterPhoneInitialInfo.Text = s + "||" + CT.Current.PhoneInitial;
         }
 
         protected override void Dispose(bool disposing)

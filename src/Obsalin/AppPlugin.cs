@@ -2,14 +2,8 @@
  * Wraps one account's worker and template forms as a host plugin, giving the host a per-account
  * name, the template window, and commands that the worker form carries out.
  */
-using Microsoft.CSharp.RuntimeBinder;
 using System;
-using System.Collections.Concurrent;
-using System.Runtime.CompilerServices;
-using System.Security.Cryptography;
 using System.Threading.Tasks;
-using Obsalin;
-using AngleSharp;
 
 namespace Obsalin
 {

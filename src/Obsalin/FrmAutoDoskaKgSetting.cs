@@ -1,9 +1,6 @@
-using Obsalin;
 using Sunny.UI;
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
-using System.Linq;
 using System.Windows.Forms;
 
 namespace Obsalin
